@@ -1,8 +1,9 @@
 /*
  * Stand-in for the vendor's native library "evreTro.dll", which RfsgPlaybackNativeMethods imports and which
  * cannot be had here. Built with cc into libevreTro.dll.so beside the program that loads it (see evreTro.targets).
- * File side: a real reader of TDMS waveform files (little-endian hosts). Every failure records its code and a
- * one-line text, which evreTro_GetError returns.
+ * File side: a real reader of TDMS waveform files (little-endian hosts). Session side: a plain stand-in for the
+ * RFSG device and its DataStore, in-memory tables kept per session handle (any handle value is a session).
+ * Every failure records its code and a one-line text, which evreTro_GetError returns.
  */
 #include <math.h>
 #include <stdarg.h>
@@ -10,6 +11,7 @@
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <strings.h>
 
 #define MEMORY_ERROR (-303802)
 #define FILE_ERROR (-303804)
@@ -885,4 +887,566 @@ int evreTro_ReadBurstStopLocationsFromFile(const char *filePath, int waveformInd
 int evreTro_ReadRFBlankingMarkerLocationsFromFile(const char *filePath, int waveformIndex, int numberOfLocations, int *markerLocations, int *actualNumberOfLocations)
 {
     return read_locations(filePath, waveformIndex, 2, numberOfLocations, markerLocations, actualNumberOfLocations);
+}
+
+/* ---- Device and DataStore stand-in: one table per session handle ---- */
+
+typedef struct Entry
+{
+    struct Entry *next;
+    char *name;
+    int downloaded;
+    double *samples;        /* interleaved I/Q */
+    double sampleRate, peakPowerAdjustment, papr, runtimeScaling, signalBandwidth;
+    int size, loOffsetMode, rfBlankingEnabled;
+    char *markerSource, *fileVersion;
+    IntList burstStart, burstStop, markerLocations;
+} Entry;
+
+typedef struct SharedLO
+{
+    struct SharedLO *next;
+    char *channelName;
+    int value;
+} SharedLO;
+
+typedef struct Session
+{
+    struct Session *next;
+    uint32_t handle;
+    Entry *entries;         /* downloaded ones in download order */
+    char *script;
+    SharedLO *sharedLOs;
+} Session;
+
+static Session *sessions;
+
+static char *copy_text(const char *text)
+{
+    char *copy = malloc(strlen(text) + 1);
+    return copy ? strcpy(copy, text) : NULL;
+}
+
+static int set_text(char **field, const char *text)
+{
+    char *copy = copy_text(text);
+    if (!copy)
+    {
+        return out_of_memory();
+    }
+    free(*field);
+    *field = copy;
+    return 0;
+}
+
+static int set_ints(IntList *list, const int *values, int count)
+{
+    IntList copy = { 0, NULL };
+    int i, status = 0;
+    for (i = 0; status == 0 && i < count; i++)
+    {
+        status = append_int(&copy, values[i]);
+    }
+    if (status != 0)
+    {
+        free_ints(&copy);
+        return status;
+    }
+    free_ints(list);
+    *list = copy;
+    return 0;
+}
+
+static Session *find_session(uint32_t handle, int create)
+{
+    Session *session;
+    for (session = sessions; session; session = session->next)
+    {
+        if (session->handle == handle)
+        {
+            return session;
+        }
+    }
+    session = create ? calloc(1, sizeof(Session)) : NULL;
+    if (session)
+    {
+        session->handle = handle;
+        session->next = sessions;
+        sessions = session;
+    }
+    return session;
+}
+
+static Entry **find_entry(Session *session, const char *name, size_t length)
+{
+    Entry **link;
+    for (link = &session->entries; *link; link = &(*link)->next)
+    {
+        if (strlen((*link)->name) == length && memcmp((*link)->name, name, length) == 0)
+        {
+            return link;
+        }
+    }
+    return link;
+}
+
+static void free_entry(Entry *entry)
+{
+    free(entry->name);
+    free(entry->samples);
+    free(entry->markerSource);
+    free(entry->fileVersion);
+    free_ints(&entry->burstStart);
+    free_ints(&entry->burstStop);
+    free_ints(&entry->markerLocations);
+    free(entry);
+}
+
+/* The entry of name in the session; create: made if needed, else a name with no entry fails. */
+static int get_entry(uint32_t handle, const char *name, int create, Entry **entry)
+{
+    Session *session = find_session(handle, create);
+    Entry **link = session ? find_entry(session, name, strlen(name)) : NULL;
+    *entry = link ? *link : NULL;
+    if (*entry)
+    {
+        return 0;
+    }
+    if (!create)
+    {
+        return fail(ARGUMENT_ERROR, "No waveform named '%s' is stored for session %u.", name, handle);
+    }
+    *entry = session ? calloc(1, sizeof(Entry)) : NULL;
+    if (!*entry || !((*entry)->name = copy_text(name)) || !((*entry)->markerSource = copy_text("")) || !((*entry)->fileVersion = copy_text("")))
+    {
+        if (*entry)
+        {
+            free_entry(*entry);
+        }
+        return out_of_memory();
+    }
+    (*entry)->sampleRate = (*entry)->peakPowerAdjustment = (*entry)->papr = (*entry)->runtimeScaling = (*entry)->signalBandwidth = NAN;
+    *link = *entry;
+    return 0;
+}
+
+/* Keeps the samples (taking them over) and moves the entry to the end, so entries stay in download order. */
+static void download_samples(uint32_t handle, Entry *entry, double *samples, int count)
+{
+    Session *session = find_session(handle, 0);
+    Entry **link = find_entry(session, entry->name, strlen(entry->name));
+    *link = entry->next;
+    entry->next = NULL;
+    for (link = &session->entries; *link; link = &(*link)->next)
+    {
+    }
+    *link = entry;
+    free(entry->samples);
+    entry->samples = samples;
+    entry->downloaded = 1;
+    entry->size = count;
+}
+
+/* Takes the lists over; the RF blanking marker locations are their edges. */
+static int set_bursts(Entry *entry, IntList *starts, IntList *stops)
+{
+    IntList edges = { 0, NULL };
+    int status = burst_edges(starts, stops, &edges);
+    free_ints(&entry->burstStart);
+    free_ints(&entry->burstStop);
+    free_ints(&entry->markerLocations);
+    entry->burstStart = *starts;
+    entry->burstStop = *stops;
+    entry->markerLocations = edges;
+    return status;
+}
+
+static double *new_samples(int count)
+{
+    return malloc(sizeof(double) * 2 * (size_t)(count > 0 ? count : 1));
+}
+
+static int download_from_file(uint32_t handle, const TdmsFile *file, int waveformIndex, const char *name)
+{
+    TdmsObject *waveform;
+    Entry *entry;
+    IntList starts = { 0, NULL }, stops = { 0, NULL };
+    double *samples;
+    int status = find_waveform(file, waveformIndex, &waveform);
+    if (status == 0)
+    {
+        status = get_entry(handle, name, 1, &entry);
+    }
+    if (status != 0)
+    {
+        return status;
+    }
+    samples = new_samples(sample_count(waveform));
+    if (!samples)
+    {
+        return out_of_memory();
+    }
+    copy_samples(waveform, sample_count(waveform), samples, 0);
+    download_samples(handle, entry, samples, sample_count(waveform));
+    entry->sampleRate = number_property(waveform, "NI_RF_IQRate", NAN);
+    entry->peakPowerAdjustment = number_property(waveform, "NI_RF_PeakPowerAdjustment", NAN);
+    entry->papr = number_property(waveform, "NI_RF_PAPR", NAN);
+    entry->runtimeScaling = number_property(waveform, "NI_RF_RuntimeScaling", NAN);
+    entry->signalBandwidth = number_property(waveform, "NI_RF_SignalBandwidth", NAN);
+    entry->rfBlankingEnabled = number_property(waveform, "NI_RF_RFBlankingEnabled", 0.0) != 0.0;
+    status = set_text(&entry->markerSource, text_property(waveform, "NI_RF_RFBlankingMarkerSource"));
+    if (status == 0)
+    {
+        status = set_text(&entry->fileVersion, file_version(file));
+    }
+    if (status == 0)
+    {
+        status = locations(waveform, &starts, &stops);
+    }
+    if (status == 0)
+    {
+        return set_bursts(entry, &starts, &stops);
+    }
+    free_ints(&starts);
+    free_ints(&stops);
+    return status;
+}
+
+int evreTro_ReadAndDownloadWaveformFromFile(uint32_t rfsgSession, const char *filePath, const char *rfsgWaveformName)
+{
+    TdmsFile file;
+    int status = tdms_open(filePath, &file);
+    if (status == 0)
+    {
+        status = download_from_file(rfsgSession, &file, 0, rfsgWaveformName);
+    }
+    tdms_close(&file);
+    return status;
+}
+
+int evreTro_ReadAndDownloadWaveformsFromFile(const uint32_t *rfsgSessions, int numberOfSessions, const char *filePath, const char *rfsgWaveformName)
+{
+    TdmsFile file;
+    TdmsObject *waveform;
+    int i, status = tdms_open(filePath, &file);
+    if (status == 0 && numberOfSessions > 0)
+    {
+        status = find_waveform(&file, numberOfSessions - 1, &waveform);   /* one waveform per session, or none is downloaded */
+    }
+    for (i = 0; status == 0 && i < numberOfSessions; i++)
+    {
+        status = download_from_file(rfsgSessions[i], &file, i, rfsgWaveformName);
+    }
+    tdms_close(&file);
+    return status;
+}
+
+/* Takes the samples over: size, sample rate 1/dx, PAPR, and the bursts: runs of non-zero samples or one whole. */
+static int download_user_waveform(uint32_t handle, const char *name, double dx, double *samples, int count, int burstPresent)
+{
+    Entry *entry;
+    IntList starts = { 0, NULL }, stops = { 0, NULL };
+    double peak = 0.0, sum = 0.0;
+    int i, status = get_entry(handle, name, 1, &entry);
+    if (status != 0)
+    {
+        free(samples);
+        return status;
+    }
+    download_samples(handle, entry, samples, count);
+    entry->sampleRate = 1.0 / dx;
+    for (i = 0; i < count; i++)
+    {
+        double power = samples[2 * i] * samples[2 * i] + samples[2 * i + 1] * samples[2 * i + 1];
+        peak = power > peak ? power : peak;
+        sum += power;
+    }
+    entry->papr = 10.0 * log10(peak / (sum / count));
+    entry->rfBlankingEnabled = burstPresent != 0;
+    if (!burstPresent)
+    {
+        status = append_int(&starts, 0);
+        if (status == 0)
+        {
+            status = append_int(&stops, count - 1);
+        }
+    }
+    for (i = 0; burstPresent && status == 0 && i < count; i++)
+    {
+        int nonZero = samples[2 * i] != 0.0 || samples[2 * i + 1] != 0.0;
+        int previous = i > 0 && (samples[2 * i - 2] != 0.0 || samples[2 * i - 1] != 0.0);
+        int next = i + 1 < count && (samples[2 * i + 2] != 0.0 || samples[2 * i + 3] != 0.0);
+        if (nonZero && !previous)
+        {
+            status = append_int(&starts, i);
+        }
+        if (status == 0 && nonZero && !next)
+        {
+            status = append_int(&stops, i);
+        }
+    }
+    if (status == 0)
+    {
+        return set_bursts(entry, &starts, &stops);
+    }
+    free_ints(&starts);
+    free_ints(&stops);
+    return status;
+}
+
+int evreTro_DownloadUserWaveformComplexF64(uint32_t rfsgSession, const char *waveformName, double x0, double dx, const double *y, int arraySize, int burstPresent)
+{
+    double *samples = new_samples(arraySize);
+    (void)x0;
+    if (!samples)
+    {
+        return out_of_memory();
+    }
+    memcpy(samples, y, sizeof(double) * 2 * (size_t)arraySize);
+    return download_user_waveform(rfsgSession, waveformName, dx, samples, arraySize, burstPresent);
+}
+
+int evreTro_DownloadUserWaveformComplexF32(uint32_t rfsgSession, const char *waveformName, double x0, double dx, const float *y, int arraySize, int burstPresent)
+{
+    double *samples = new_samples(arraySize);
+    int i;
+    (void)x0;
+    if (!samples)
+    {
+        return out_of_memory();
+    }
+    for (i = 0; i < 2 * arraySize; i++)
+    {
+        samples[i] = y[i];
+    }
+    return download_user_waveform(rfsgSession, waveformName, dx, samples, arraySize, burstPresent);
+}
+
+/* Names joined by ',' in download order; 0 when the session holds no downloaded waveform. */
+int evreTro_RetrieveDownloadedWaveformNames(uint32_t rfsgSession, int arraySize, char *waveformNames)
+{
+    Session *session = find_session(rfsgSession, 0);
+    Entry *entry;
+    char *names = NULL;
+    size_t length = 0;
+    int status;
+    for (entry = session ? session->entries : NULL; entry; entry = entry->next)
+    {
+        char *joined;
+        if (!entry->downloaded)
+        {
+            continue;
+        }
+        joined = realloc(names, length + strlen(entry->name) + 2);
+        if (!joined)
+        {
+            free(names);
+            return out_of_memory();
+        }
+        names = joined;
+        length += (size_t)sprintf(names + length, "%s%s", length > 0 ? "," : "", entry->name);
+    }
+    status = names ? copy_string(names, arraySize, waveformNames) : 0;
+    free(names);
+    return status;
+}
+
+int evreTro_ClearWaveform(uint32_t rfsgSession, const char *waveformName)
+{
+    Session *session = find_session(rfsgSession, 0);
+    Entry **link = session ? find_entry(session, waveformName, strlen(waveformName)) : NULL;
+    Entry *entry = link ? *link : NULL;
+    if (!entry)
+    {
+        return fail(ARGUMENT_ERROR, "No waveform named '%s' is stored for session %u.", waveformName, rfsgSession);
+    }
+    *link = entry->next;
+    free_entry(entry);
+    return 0;
+}
+
+int evreTro_ClearAllWaveforms(uint32_t rfsgSession)
+{
+    Session *session = find_session(rfsgSession, 0);
+    while (session && session->entries)
+    {
+        Entry *entry = session->entries;
+        session->entries = entry->next;
+        free_entry(entry);
+    }
+    return 0;
+}
+
+/* Every "generate NAME" of the script (keyword in any case) must name a waveform downloaded to the session. */
+static int check_script(uint32_t handle, const char *script)
+{
+    Session *session = find_session(handle, 0);
+    const char *word = script;
+    int generate = 0;
+    while (*word)
+    {
+        size_t length = strcspn(word, " \t\r\n");
+        if (length == 0)
+        {
+            word++;
+            continue;
+        }
+        if (generate)
+        {
+            Entry *entry = session ? *find_entry(session, word, length) : NULL;
+            if (!entry || !entry->downloaded)
+            {
+                return fail(ARGUMENT_ERROR, "The script generates '%.*s', which is not downloaded to session %u.", (int)length, word, handle);
+            }
+        }
+        generate = length == 8 && strncasecmp(word, "generate", 8) == 0;
+        word += length;
+    }
+    return 0;
+}
+
+static int keep_script(uint32_t handle, const char *script)
+{
+    Session *session = find_session(handle, 1);
+    return session ? set_text(&session->script, script) : out_of_memory();
+}
+
+int evreTro_SetScriptToGenerateSingleRFSG(uint32_t rfsgSession, const char *scriptText)
+{
+    int status = check_script(rfsgSession, scriptText);
+    return status != 0 ? status : keep_script(rfsgSession, scriptText);
+}
+
+int evreTro_SetScriptToGenerateMultipleRFSG(const uint32_t *rfsgSessions, int numberOfSessions, const char *scriptText)
+{
+    int i, status = 0;
+    for (i = 0; status == 0 && i < numberOfSessions; i++)
+    {
+        status = check_script(rfsgSessions[i], scriptText);
+    }
+    for (i = 0; status == 0 && i < numberOfSessions; i++)
+    {
+        status = keep_script(rfsgSessions[i], scriptText);
+    }
+    return status;
+}
+
+/* ---- DataStore attributes ---- */
+
+#define STORE_AND_RETRIEVE(Attribute, type, field) \
+    int evreTro_StoreWaveform##Attribute(uint32_t rfsgSession, const char *waveformName, type value) \
+    { \
+        Entry *entry; \
+        int status = get_entry(rfsgSession, waveformName, 1, &entry); \
+        if (status == 0) \
+        { \
+            entry->field = value; \
+        } \
+        return status; \
+    } \
+    int evreTro_RetrieveWaveform##Attribute(uint32_t rfsgSession, const char *waveformName, type *value) \
+    { \
+        Entry *entry; \
+        int status = get_entry(rfsgSession, waveformName, 0, &entry); \
+        if (status == 0) \
+        { \
+            *value = entry->field; \
+        } \
+        return status; \
+    }
+
+STORE_AND_RETRIEVE(SampleRate, double, sampleRate)
+STORE_AND_RETRIEVE(PeakPowerAdjustment, double, peakPowerAdjustment)
+STORE_AND_RETRIEVE(PAPR, double, papr)
+STORE_AND_RETRIEVE(RuntimeScaling, double, runtimeScaling)
+STORE_AND_RETRIEVE(SignalBandwidth, double, signalBandwidth)
+STORE_AND_RETRIEVE(Size, int, size)
+STORE_AND_RETRIEVE(LOOffsetMode, int, loOffsetMode)
+STORE_AND_RETRIEVE(RFBlankingEnabled, int, rfBlankingEnabled)
+
+#define STORE_AND_RETRIEVE_LOCATIONS(Attribute, field) \
+    int evreTro_StoreWaveform##Attribute(uint32_t rfsgSession, const char *waveformName, const int *locations, int numberOfLocations) \
+    { \
+        Entry *entry; \
+        int status = get_entry(rfsgSession, waveformName, 1, &entry); \
+        return status != 0 ? status : set_ints(&entry->field, locations, numberOfLocations); \
+    } \
+    int evreTro_RetrieveWaveform##Attribute(uint32_t rfsgSession, const char *waveformName, int size, int *locations, int *actualNumberOfLocations) \
+    { \
+        Entry *entry; \
+        int status = get_entry(rfsgSession, waveformName, 0, &entry); \
+        if (status == 0) \
+        { \
+            copy_ints(&entry->field, size, locations, actualNumberOfLocations); \
+        } \
+        return status; \
+    }
+
+STORE_AND_RETRIEVE_LOCATIONS(RFBlankingMarkerLocations, markerLocations)
+STORE_AND_RETRIEVE_LOCATIONS(BurstStartLocations, burstStart)
+STORE_AND_RETRIEVE_LOCATIONS(BurstStopLocations, burstStop)
+
+int evreTro_StoreWaveformRFBlankingMarkerSource(uint32_t rfsgSession, const char *waveformName, const char *markerSource)
+{
+    Entry *entry;
+    int status = get_entry(rfsgSession, waveformName, 1, &entry);
+    return status != 0 ? status : set_text(&entry->markerSource, markerSource);
+}
+
+int evreTro_RetrieveWaveformRFBlankingMarkerSource(uint32_t rfsgSession, const char *waveformName, int markerSourceSize, char *markerSource)
+{
+    Entry *entry;
+    int status = get_entry(rfsgSession, waveformName, 0, &entry);
+    return status != 0 ? status : copy_string(entry->markerSource, markerSourceSize, markerSource);
+}
+
+int evreTro_RetrieveWaveformFileVersion(uint32_t rfsgSession, const char *waveformName, int arraySize, char *waveformFileVersion)
+{
+    Entry *entry;
+    int status = get_entry(rfsgSession, waveformName, 0, &entry);
+    return status != 0 ? status : copy_string(entry->fileVersion, arraySize, waveformFileVersion);
+}
+
+/* One setting per session and channel name; a NULL channel name is "", and one never stored is 0 (Disabled). */
+static SharedLO *find_shared_lo(Session *session, const char *channelName)
+{
+    SharedLO *sharedLO;
+    for (sharedLO = session ? session->sharedLOs : NULL; sharedLO; sharedLO = sharedLO->next)
+    {
+        if (strcmp(sharedLO->channelName, channelName ? channelName : "") == 0)
+        {
+            return sharedLO;
+        }
+    }
+    return NULL;
+}
+
+int evreTro_StoreAutomaticSGSASharedLO(uint32_t rfsgSession, const char *channelName, int automaticSGSASharedLO)
+{
+    Session *session = find_session(rfsgSession, 1);
+    SharedLO *sharedLO = find_shared_lo(session, channelName);
+    if (!sharedLO && session && (sharedLO = calloc(1, sizeof(SharedLO))) != NULL)
+    {
+        sharedLO->next = session->sharedLOs;
+        session->sharedLOs = sharedLO;
+        if (set_text(&sharedLO->channelName, channelName ? channelName : "") != 0)
+        {
+            session->sharedLOs = sharedLO->next;
+            free(sharedLO);
+            return MEMORY_ERROR;
+        }
+    }
+    if (!sharedLO)
+    {
+        return out_of_memory();
+    }
+    sharedLO->value = automaticSGSASharedLO;
+    return 0;
+}
+
+int evreTro_RetrieveAutomaticSGSASharedLO(uint32_t rfsgSession, const char *channelName, int *automaticSGSASharedLO)
+{
+    SharedLO *sharedLO = find_shared_lo(find_session(rfsgSession, 0), channelName);
+    *automaticSGSASharedLO = sharedLO ? sharedLO->value : 0;
+    return 0;
 }
