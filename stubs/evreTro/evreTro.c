@@ -187,26 +187,21 @@ static const unsigned char *take(Cursor *cursor, uint64_t count)
     return bytes;
 }
 
-static uint32_t read_u32(Cursor *cursor)
+/* An unsigned integer of size bytes (4 or 8), little-endian as the host. */
+static uint64_t read_uint(Cursor *cursor, size_t size)
 {
-    uint32_t value = 0;
-    const unsigned char *bytes = take(cursor, 4);
+    uint64_t value = 0;
+    const unsigned char *bytes = take(cursor, size);
     if (bytes)
     {
-        memcpy(&value, bytes, 4);
+        memcpy(&value, bytes, size);
     }
     return value;
 }
 
-static uint64_t read_u64(Cursor *cursor)
+static uint32_t read_u32(Cursor *cursor)
 {
-    uint64_t value = 0;
-    const unsigned char *bytes = take(cursor, 8);
-    if (bytes)
-    {
-        memcpy(&value, bytes, 8);
-    }
-    return value;
+    return (uint32_t)read_uint(cursor, 4);
 }
 
 static char *read_string(Cursor *cursor)
@@ -434,10 +429,10 @@ static int read_metadata(TdmsFile *file, Cursor *cursor)
         {
             object->dataType = read_u32(cursor);
             read_u32(cursor);   /* dimension, always 1 */
-            object->valueCount = read_u64(cursor);
+            object->valueCount = read_uint(cursor, 8);
             if (object->dataType == TDMS_STRING)
             {
-                object->chunkBytes = read_u64(cursor);
+                object->chunkBytes = read_uint(cursor, 8);
             }
             else if (type_size(object->dataType) == 0)
             {
@@ -513,8 +508,8 @@ static int read_segments(TdmsFile *file, const unsigned char *bytes, size_t size
         uint64_t nextSegment, rawData;
         size_t segmentStart, segmentEnd;
         read_u32(&leadIn);  /* version */
-        nextSegment = read_u64(&leadIn);
-        rawData = read_u64(&leadIn);
+        nextSegment = read_uint(&leadIn, 8);
+        rawData = read_uint(&leadIn, 8);
         if (leadIn.truncated)
         {
             return truncated(file);

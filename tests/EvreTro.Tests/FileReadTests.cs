@@ -84,48 +84,38 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Tests
         }
 
 #pragma warning disable CS0612 // the deprecated reads are still part of the API
+        private static object[] Properties(string file)
+        {
+            EvreTro.ReadSampleRateFromFile(file, 0, out double sampleRate);
+            EvreTro.ReadPaprFromFile(file, 0, out double papr);
+            EvreTro.ReadPeakPowerAdjustmentFromFile(file, 0, out double peakPowerAdjustment);
+            EvreTro.ReadSignalBandwidthFromFile(file, 0, out double bandwidth);
+            EvreTro.ReadRuntimeScalingFromFile(file, 0, out double runtimeScaling);
+            EvreTro.ReadWaveformSizeFromFile(file, 0, out int size);
+            EvreTro.ReadWaveformFileVersionFromFile(file, out string version);
+            EvreTro.ReadRFBlankingMarkerSourceFromFile(file, 0, out string markerSource);
+            EvreTro.ReadRFBlankingEnabledFromFile(file, 0, out bool blankingEnabled);
+            int[] starts = null, stops = null, markers = null;
+            EvreTro.ReadBurstStartLocationsFromFile(file, 0, ref starts);
+            EvreTro.ReadBurstStopLocationsFromFile(file, 0, ref stops);
+            EvreTro.ReadRFBlankingMarkerLocationsFromFile(file, 0, ref markers);
+            return new object[] { sampleRate, papr, peakPowerAdjustment, bandwidth, runtimeScaling, size, version, markerSource, blankingEnabled, starts, stops, markers };
+        }
+#pragma warning restore CS0612
+
         [Fact]
         public void PropertyReadsGiveTheFilesValues()
         {
-            EvreTro.ReadSampleRateFromFile(MultiSegmentFile, 0, out double sampleRate);
-            EvreTro.ReadPaprFromFile(MultiSegmentFile, 0, out double papr);
-            EvreTro.ReadPeakPowerAdjustmentFromFile(MultiSegmentFile, 0, out double peakPowerAdjustment);
-            EvreTro.ReadSignalBandwidthFromFile(MultiSegmentFile, 0, out double bandwidth);
-            EvreTro.ReadRuntimeScalingFromFile(MultiSegmentFile, 0, out double runtimeScaling);
-            EvreTro.ReadWaveformSizeFromFile(MultiSegmentFile, 0, out int size);
-            EvreTro.ReadWaveformFileVersionFromFile(MultiSegmentFile, out string version);
-            EvreTro.ReadRFBlankingMarkerSourceFromFile(MultiSegmentFile, 0, out string markerSource);
-            EvreTro.ReadRFBlankingEnabledFromFile(MultiSegmentFile, 0, out bool blankingEnabled);
-            int[] starts = null, stops = null, markers = null;
-            EvreTro.ReadBurstStartLocationsFromFile(MultiSegmentFile, 0, ref starts);
-            EvreTro.ReadBurstStopLocationsFromFile(MultiSegmentFile, 0, ref stops);
-            EvreTro.ReadRFBlankingMarkerLocationsFromFile(MultiSegmentFile, 0, ref markers);
-
-            Assert.Equal(new object[] { 1000.0, 3.5, 2.25, 800.0, -1.5, 8, "3.0.0", "PFI0", true },
-                new object[] { sampleRate, papr, peakPowerAdjustment, bandwidth, runtimeScaling, size, version, markerSource, blankingEnabled });
-            Assert.Equal(new[] { 0, 10 }, starts);
-            Assert.Equal(new[] { 5, 15 }, stops);
-            Assert.Equal(new[] { 0, 5, 10, 15 }, markers);
+            Assert.Equal(new object[] { 1000.0, 3.5, 2.25, 800.0, -1.5, 8, "3.0.0", "PFI0", true, new[] { 0, 10 }, new[] { 5, 15 }, new[] { 0, 5, 10, 15 } },
+                Properties(MultiSegmentFile));
         }
 
         [Fact]
         public void AbsentPropertiesGiveTheirDefaults()
         {
-            EvreTro.ReadPaprFromFile(SingleFile, 0, out double papr);
-            EvreTro.ReadPeakPowerAdjustmentFromFile(SingleFile, 0, out double peakPowerAdjustment);
-            EvreTro.ReadSignalBandwidthFromFile(SingleFile, 0, out double bandwidth);
-            EvreTro.ReadRuntimeScalingFromFile(SingleFile, 0, out double runtimeScaling);
-            EvreTro.ReadWaveformFileVersionFromFile(SingleFile, out string version);
-            EvreTro.ReadRFBlankingMarkerSourceFromFile(SingleFile, 0, out string markerSource);
-            EvreTro.ReadRFBlankingEnabledFromFile(SingleFile, 0, out bool blankingEnabled);
-            int[] starts = null, markers = null;
-            EvreTro.ReadBurstStartLocationsFromFile(SingleFile, 0, ref starts);
-            EvreTro.ReadRFBlankingMarkerLocationsFromFile(SingleFile, 0, ref markers);
-
-            Assert.All(new[] { papr, peakPowerAdjustment, bandwidth, runtimeScaling }, value => Assert.True(double.IsNaN(value)));
-            Assert.Equal(new object[] { "", "", false, null, null }, new object[] { version, markerSource, blankingEnabled, starts, markers });
+            Assert.Equal(new object[] { 2e6, double.NaN, double.NaN, double.NaN, double.NaN, 2, "", "", false, null, null, null },
+                Properties(SingleFile));
         }
-#pragma warning restore CS0612
 
         [Fact]
         public void FileProblemsThrowTheTdmsExceptionWithTheirCode()
