@@ -807,15 +807,8 @@ int evreTro_ReadRFBlankingEnabledFromFile(const char *filePath, int waveformInde
 
 int evreTro_ReadWaveformSizeFromFile(const char *filePath, int waveformIndex, int *waveformSize)
 {
-    TdmsFile file;
-    TdmsObject *waveform;
-    int status = open_waveform(filePath, waveformIndex, &file, &waveform);
-    if (status == 0)
-    {
-        *waveformSize = sample_count(waveform);
-    }
-    tdms_close(&file);
-    return status;
+    double t0, dt;
+    return read_waveform(filePath, waveformIndex, 0, &t0, &dt, NULL, waveformSize, 0);
 }
 
 int evreTro_ReadWaveformFileVersionFromFile(const char *filePath, int arraySize, char *waveformFileVersion)
