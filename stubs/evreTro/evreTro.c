@@ -43,14 +43,15 @@ static int out_of_memory(void)
     return fail(MEMORY_ERROR, "There is not enough memory to complete this operation.");
 }
 
-/* Strings out: returns the size needed, NUL included; fills the buffer when one of some size is given. */
+/* Strings out: fills the buffer when one of some size is given; returns 0 when the text fitted, else the size needed, NUL included. */
 static int copy_string(const char *text, int size, char *buffer)
 {
+    int needed = (int)strlen(text) + 1;
     if (buffer && size > 0)
     {
         snprintf(buffer, (size_t)size, "%s", text);
     }
-    return (int)strlen(text) + 1;
+    return buffer && size >= needed ? 0 : needed;
 }
 
 int evreTro_GetError(int *errorCode, int errorDescriptionBufferSize, char *errorDescription)

@@ -27,7 +27,7 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Tests
             EvreTro.RetrieveWaveformSampleRate(1, "wfmA", out double sampleRate);
             EvreTro.RetrieveWaveformPapr(1, "wfmA", out double papr);
             EvreTro.RetrieveWaveformSize(1, "wfmA", out int size);
-            EvreTro.RetrieveWaveformFileVersion(1, "wfmA", out string version);
+            Assert.Equal(0, EvreTro.RetrieveWaveformFileVersion(1, "wfmA", out string version));
             EvreTro.RetrieveWaveformRFBlankingMarkerSource(1, "wfmA", out string markerSource);
             EvreTro.RetrieveWaveformRFBlankingEnabled(1, "wfmA", out bool blankingEnabled);
             Assert.Equal(new[] { "wfmA" }, names);
