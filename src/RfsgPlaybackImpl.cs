@@ -409,7 +409,7 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
             return TestForError(RfsgPlaybackNativeMethods.SetScriptToGenerateSingleRFSG(rfsgSession, scriptText));
         }
 
-        internal static int SetScriptToGenerate_MultipleRfsg(IntPtr[] rfsgSessions, string scriptText)
+        internal static int SetScriptToGenerateMultipleRfsg(IntPtr[] rfsgSessions, string scriptText)
         {
             return TestForError(RfsgPlaybackNativeMethods.SetScriptToGenerateMultipleRFSG(rfsgSessions, rfsgSessions.Length, scriptText));
         }

@@ -164,10 +164,10 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
 		static extern int SetScriptToGenerateSingleRFSG_64(nint rfsgSession, string scriptText);
 
 		[DllImport(NativeDllName32, EntryPoint = "evreTro_SetScriptToGenerateMultipleRFSG", CallingConvention = CallingConvention.StdCall)]
-		static extern int SetScriptToGenerate_MultipleRFSG_32([In] nint[] rfsgSessions, int numberOfSessions, string scriptText);
+		static extern int SetScriptToGenerateMultipleRFSG_32([In] nint[] rfsgSessions, int numberOfSessions, string scriptText);
 
 		[DllImport(NativeDllName64, EntryPoint = "evreTro_SetScriptToGenerateMultipleRFSG", CallingConvention = CallingConvention.StdCall)]
-		static extern int SetScriptToGenerate_MultipleRFSG_64([In] uint[] rfsgSessions, int numberOfSessions, string scriptText);
+		static extern int SetScriptToGenerateMultipleRFSG_64([In] uint[] rfsgSessions, int numberOfSessions, string scriptText);
 
 		[DllImport(NativeDllName32, EntryPoint = "evreTro_ReadPeakPowerAdjustmentFromFile", CallingConvention = CallingConvention.StdCall)]
 		static extern int ReadPeakPowerAdjustmentFromFile_32(string filePath, int waveformIndex, out double peakPowerAdjustment);
@@ -254,10 +254,10 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
 		static extern int DownloadUserWaveformComplexF32_64(nint rfsgSession, string waveformName, double x0, double dx, [In()] ComplexSingle[] y, int arraySize, int burstPresent);
 
 		[DllImport(NativeDllName32, EntryPoint = "evreTro_RetrieveDownloadedWaveformNames", CallingConvention = CallingConvention.StdCall)]
-		static extern int RetrieveLoadedWaveformNames_32(nint rfsgSession, int arraySize, StringBuilder waveformNames);
+		static extern int RetrieveDownloadedWaveformNames_32(nint rfsgSession, int arraySize, StringBuilder waveformNames);
 
 		[DllImport(NativeDllName64, EntryPoint = "evreTro_RetrieveDownloadedWaveformNames", CallingConvention = CallingConvention.StdCall)]
-		static extern int RetrieveLoadedWaveformNames_64(nint rfsgSession, int arraySize, StringBuilder waveformNames);
+		static extern int RetrieveDownloadedWaveformNames_64(nint rfsgSession, int arraySize, StringBuilder waveformNames);
 
 		[DllImport(NativeDllName32, EntryPoint = "evreTro_StoreWaveformSignalBandwidth", CallingConvention = CallingConvention.StdCall)]
 		static extern int StoreWaveformSignalBandwidth_32(nint rfsgSession, string waveformName, double signalBandwidth);
@@ -715,11 +715,11 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
 					sessions[i] = unchecked((uint)rfsgSessions[i].ToInt32());
 				}
 
-				return SetScriptToGenerate_MultipleRFSG_64(sessions, numberOfSessions, scriptText);
+				return SetScriptToGenerateMultipleRFSG_64(sessions, numberOfSessions, scriptText);
 			}
 			else
 			{
-				return SetScriptToGenerate_MultipleRFSG_32(rfsgSessions, numberOfSessions, scriptText);
+				return SetScriptToGenerateMultipleRFSG_32(rfsgSessions, numberOfSessions, scriptText);
 			}
 		}
 
@@ -953,7 +953,7 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
 		{
 			if (Is64BitProcess)
 			{
-				var errorOrSize = (RetrieveLoadedWaveformNames_64(rfsgSession, 0, null));
+				var errorOrSize = (RetrieveDownloadedWaveformNames_64(rfsgSession, 0, null));
 				if (errorOrSize < 0)
 				{
 					// Error, return
@@ -962,13 +962,13 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
 				}
 
 				var output = new StringBuilder((int)errorOrSize);
-				RetrieveLoadedWaveformNames_64(rfsgSession, errorOrSize, output);
+				RetrieveDownloadedWaveformNames_64(rfsgSession, errorOrSize, output);
 				waveformNames = output.ToString();
 				return errorOrSize;
 			}
 			else
 			{
-				var errorOrSize = (RetrieveLoadedWaveformNames_32(rfsgSession, 0, null));
+				var errorOrSize = (RetrieveDownloadedWaveformNames_32(rfsgSession, 0, null));
 				if (errorOrSize < 0)
 				{
 					// Error, return
@@ -977,7 +977,7 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
 				}
 
 				var output = new StringBuilder((int)errorOrSize);
-				RetrieveLoadedWaveformNames_32(rfsgSession, errorOrSize, output);
+				RetrieveDownloadedWaveformNames_32(rfsgSession, errorOrSize, output);
 				waveformNames = output.ToString();
 				return errorOrSize;
 			}

@@ -237,7 +237,7 @@ namespace NationalInstruments.ModularInstruments.EvreTro
         {
             RfsgPlaybackParameterCheck.ValidateNotNull(rfsgSessions, "rfsgSessions");
             RfsgPlaybackParameterCheck.ValidateNotNull(scriptText, "scriptText");
-            return RfsgPlaybackImpl.SetScriptToGenerate_MultipleRfsg(rfsgSessions, scriptText);
+            return RfsgPlaybackImpl.SetScriptToGenerateMultipleRfsg(rfsgSessions, scriptText);
         }
 
         /// <summary>Reads waveform peak power adjustment factor from the specified waveform file</summary>
