@@ -336,19 +336,19 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
 
         internal static int RetrieveWaveformRFBlankingMarkerLocations(IntPtr rfsgSession, string waveformName, ref int[] markerLocations)
         {
-            int actualNumberOfSamples = 0;
+            int actualNumberOfLocations = 0;
             int markerLocationsLength = 0;
             int statusCode = 0;
             int[] dummyData = null;
 
-            statusCode = TestForError(RfsgPlaybackNativeMethods.RetrieveWaveformRFBlankingMarkerLocations(rfsgSession, waveformName, actualNumberOfSamples, ref dummyData, out markerLocationsLength));
+            statusCode = TestForError(RfsgPlaybackNativeMethods.RetrieveWaveformRFBlankingMarkerLocations(rfsgSession, waveformName, 0, ref dummyData, out markerLocationsLength));
             if (statusCode >= 0)
             {
                 if (markerLocations == null || markerLocations.Length != markerLocationsLength)
                 {
                     markerLocations = new int[markerLocationsLength];
                 }
-                statusCode = TestForError(RfsgPlaybackNativeMethods.RetrieveWaveformRFBlankingMarkerLocations(rfsgSession, waveformName, markerLocationsLength, ref markerLocations, out actualNumberOfSamples));
+                statusCode = TestForError(RfsgPlaybackNativeMethods.RetrieveWaveformRFBlankingMarkerLocations(rfsgSession, waveformName, markerLocationsLength, ref markerLocations, out actualNumberOfLocations));
             }
 
             return statusCode;
@@ -356,19 +356,19 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
 
         internal static int RetrieveWaveformBurstStartLocations(IntPtr rfsgSession, string waveformName, ref int[] burstStartLocations)
         {
-            int actualNumberOfSamples = 0;
+            int actualNumberOfLocations = 0;
             int burstStartLocationsLength = 0;
             int statusCode = 0;
             int[] dummyData = null;
 
-            statusCode = TestForError(RfsgPlaybackNativeMethods.RetrieveWaveformBurstStartLocations(rfsgSession, waveformName, actualNumberOfSamples, ref dummyData, out burstStartLocationsLength));
+            statusCode = TestForError(RfsgPlaybackNativeMethods.RetrieveWaveformBurstStartLocations(rfsgSession, waveformName, 0, ref dummyData, out burstStartLocationsLength));
             if (statusCode >= 0)
             {
                 if (burstStartLocations == null || burstStartLocations.Length != burstStartLocationsLength)
                 {
                     burstStartLocations = new int[burstStartLocationsLength];
                 }
-                statusCode = TestForError(RfsgPlaybackNativeMethods.RetrieveWaveformBurstStartLocations(rfsgSession, waveformName, burstStartLocationsLength, ref burstStartLocations, out actualNumberOfSamples));
+                statusCode = TestForError(RfsgPlaybackNativeMethods.RetrieveWaveformBurstStartLocations(rfsgSession, waveformName, burstStartLocationsLength, ref burstStartLocations, out actualNumberOfLocations));
             }
 
             return statusCode;
@@ -376,19 +376,19 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
 
         internal static int RetrieveWaveformBurstStopLocations(IntPtr rfsgSession, string waveformName, ref int[] burstStopLocations)
         {
-            int actualNumberOfSamples = 0;
+            int actualNumberOfLocations = 0;
             int burstStopLocationsLength = 0;
             int statusCode = 0;
             int[] dummyData = null;
 
-            statusCode = TestForError(RfsgPlaybackNativeMethods.RetrieveWaveformBurstStopLocations(rfsgSession, waveformName, actualNumberOfSamples, ref dummyData, out burstStopLocationsLength));
+            statusCode = TestForError(RfsgPlaybackNativeMethods.RetrieveWaveformBurstStopLocations(rfsgSession, waveformName, 0, ref dummyData, out burstStopLocationsLength));
             if (statusCode >= 0)
             {
                 if (burstStopLocations == null || burstStopLocations.Length != burstStopLocationsLength)
                 {
                     burstStopLocations = new int[burstStopLocationsLength];
                 }
-                statusCode = TestForError(RfsgPlaybackNativeMethods.RetrieveWaveformBurstStopLocations(rfsgSession, waveformName, burstStopLocationsLength, ref burstStopLocations, out actualNumberOfSamples));
+                statusCode = TestForError(RfsgPlaybackNativeMethods.RetrieveWaveformBurstStopLocations(rfsgSession, waveformName, burstStopLocationsLength, ref burstStopLocations, out actualNumberOfLocations));
             }
 
             return statusCode;
@@ -426,7 +426,7 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
 
         internal static int ReadRFBlankingMarkerLocationsFromFile(string filePath, int waveformIndex, ref int[] markerLocations)
         {
-            int actualNumberOfSamples = 0;
+            int actualNumberOfLocations = 0;
             int markerLocationsLength = 0;
             int statusCode;
             int[] dummyData = null;
@@ -438,7 +438,7 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
                 {
                     markerLocations = new int[markerLocationsLength];
                 }
-                statusCode = TestForError(RfsgPlaybackNativeMethods.ReadRFBlankingMarkerLocationsFromFile(filePath, waveformIndex, markerLocationsLength, ref markerLocations, out actualNumberOfSamples));
+                statusCode = TestForError(RfsgPlaybackNativeMethods.ReadRFBlankingMarkerLocationsFromFile(filePath, waveformIndex, markerLocationsLength, ref markerLocations, out actualNumberOfLocations));
             }
 
             return statusCode;
@@ -446,7 +446,7 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
 
         internal static int ReadBurstStartLocationsFromFile(string filePath, int waveformIndex, ref int[] burstStartLocations)
         {
-            int actualNumberOfSamples = 0;
+            int actualNumberOfLocations = 0;
             int burstStartLocationsLength = 0;
             int statusCode;
             int[] dummyData = null;
@@ -458,7 +458,7 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
                 {
                     burstStartLocations = new int[burstStartLocationsLength];
                 }
-                statusCode = TestForError(RfsgPlaybackNativeMethods.ReadBurstStartLocationsFromFile(filePath, waveformIndex, burstStartLocationsLength, ref burstStartLocations, out actualNumberOfSamples));
+                statusCode = TestForError(RfsgPlaybackNativeMethods.ReadBurstStartLocationsFromFile(filePath, waveformIndex, burstStartLocationsLength, ref burstStartLocations, out actualNumberOfLocations));
             }
 
             return statusCode;
@@ -466,7 +466,7 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
 
         internal static int ReadBurstStopLocationsFromFile(string filePath, int waveformIndex, ref int[] burstStopLocations)
         {
-            int actualNumberOfSamples = 0;
+            int actualNumberOfLocations = 0;
             int burstStopLocationsLength = 0;
             int statusCode;
             int[] dummyData = null;
@@ -478,7 +478,7 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
                 {
                     burstStopLocations = new int[burstStopLocationsLength];
                 }
-                statusCode = TestForError(RfsgPlaybackNativeMethods.ReadBurstStopLocationsFromFile(filePath, waveformIndex, burstStopLocationsLength, ref burstStopLocations, out actualNumberOfSamples));
+                statusCode = TestForError(RfsgPlaybackNativeMethods.ReadBurstStopLocationsFromFile(filePath, waveformIndex, burstStopLocationsLength, ref burstStopLocations, out actualNumberOfLocations));
             }
 
             return statusCode;

@@ -146,16 +146,16 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
 		static extern int RetrieveWaveformBurstStopLocations_64(nint rfsgSession, string waveformName, int burstStopLocationsSize, [Out] int[] burstStopLocations, out int actualNumberOfLocations);
 
 		[DllImport(NativeDllName32, EntryPoint = "evreTro_RetrieveWaveformFileVersion", CallingConvention = CallingConvention.StdCall)]
-		static extern int RetrieveWaveformFileVersion_32(nint rfsgSession, string waveformName, int arraySize, StringBuilder waveformNames);
+		static extern int RetrieveWaveformFileVersion_32(nint rfsgSession, string waveformName, int arraySize, StringBuilder waveformFileVersion);
 
 		[DllImport(NativeDllName64, EntryPoint = "evreTro_RetrieveWaveformFileVersion", CallingConvention = CallingConvention.StdCall)]
-		static extern int RetrieveWaveformFileVersion_64(nint rfsgSession, string waveformName, int arraySize, StringBuilder waveformNames);
+		static extern int RetrieveWaveformFileVersion_64(nint rfsgSession, string waveformName, int arraySize, StringBuilder waveformFileVersion);
 
 		[DllImport(NativeDllName32, EntryPoint = "evreTro_ReadWaveformFileVersionFromFile", CallingConvention = CallingConvention.StdCall)]
-		static extern int ReadWaveformFileVersionFromFile_32(string filePath, int arraySize, StringBuilder waveformNames);
+		static extern int ReadWaveformFileVersionFromFile_32(string filePath, int arraySize, StringBuilder waveformFileVersion);
 
 		[DllImport(NativeDllName64, EntryPoint = "evreTro_ReadWaveformFileVersionFromFile", CallingConvention = CallingConvention.StdCall)]
-		static extern int ReadWaveformFileVersionFromFile_64(string filePath, int arraySize, StringBuilder waveformNames);
+		static extern int ReadWaveformFileVersionFromFile_64(string filePath, int arraySize, StringBuilder waveformFileVersion);
 
 		[DllImport(NativeDllName32, EntryPoint = "evreTro_SetScriptToGenerateSingleRFSG", CallingConvention = CallingConvention.StdCall)]
 		static extern int SetScriptToGenerateSingleRFSG_32(nint rfsgSession, string scriptText);
@@ -182,22 +182,22 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
 		static extern int ReadSampleRateFromFile_64(string filePath, int waveformIndex, out double sampleRate);
 
 		[DllImport(NativeDllName32, EntryPoint = "evreTro_ReadRFBlankingMarkerLocationsFromFile", CallingConvention = CallingConvention.StdCall)]
-		static extern int ReadRFBlankingMarkerLocationsFromFile_32(string filePath, int waveformIndex, int numberOfLocations, [Out] int[] markerLocations, out int actualNumberOfWaveforms);
+		static extern int ReadRFBlankingMarkerLocationsFromFile_32(string filePath, int waveformIndex, int numberOfLocations, [Out] int[] markerLocations, out int actualNumberOfLocations);
 
 		[DllImport(NativeDllName64, EntryPoint = "evreTro_ReadRFBlankingMarkerLocationsFromFile", CallingConvention = CallingConvention.StdCall)]
-		static extern int ReadRFBlankingMarkerLocationsFromFile_64(string filePath, int waveformIndex, int numberOfLocations, [Out] int[] markerLocations, out int actualNumberOfWaveforms);
+		static extern int ReadRFBlankingMarkerLocationsFromFile_64(string filePath, int waveformIndex, int numberOfLocations, [Out] int[] markerLocations, out int actualNumberOfLocations);
 
 		[DllImport(NativeDllName32, EntryPoint = "evreTro_ReadBurstStartLocationsFromFile", CallingConvention = CallingConvention.StdCall)]
-		static extern int ReadBurstStartLocationsFromFile_32(string filePath, int waveformIndex, int numberOfLocations, [Out] int[] burstStartLocations, out int actualNumberOfWaveforms);
+		static extern int ReadBurstStartLocationsFromFile_32(string filePath, int waveformIndex, int numberOfLocations, [Out] int[] burstStartLocations, out int actualNumberOfLocations);
 
 		[DllImport(NativeDllName64, EntryPoint = "evreTro_ReadBurstStartLocationsFromFile", CallingConvention = CallingConvention.StdCall)]
-		static extern int ReadBurstStartLocationsFromFile_64(string filePath, int waveformIndex, int numberOfLocations, [Out] int[] burstStartLocations, out int actualNumberOfWaveforms);
+		static extern int ReadBurstStartLocationsFromFile_64(string filePath, int waveformIndex, int numberOfLocations, [Out] int[] burstStartLocations, out int actualNumberOfLocations);
 
 		[DllImport(NativeDllName32, EntryPoint = "evreTro_ReadBurstStopLocationsFromFile", CallingConvention = CallingConvention.StdCall)]
-		static extern int ReadBurstStopLocationsFromFile_32(string filePath, int waveformIndex, int numberOfLocations, [Out] int[] burstStopLocations, out int actualNumberOfWaveforms);
+		static extern int ReadBurstStopLocationsFromFile_32(string filePath, int waveformIndex, int numberOfLocations, [Out] int[] burstStopLocations, out int actualNumberOfLocations);
 
 		[DllImport(NativeDllName64, EntryPoint = "evreTro_ReadBurstStopLocationsFromFile", CallingConvention = CallingConvention.StdCall)]
-		static extern int ReadBurstStopLocationsFromFile_64(string filePath, int waveformIndex, int numberOfLocations, [Out] int[] burstStopLocations, out int actualNumberOfWaveforms);
+		static extern int ReadBurstStopLocationsFromFile_64(string filePath, int waveformIndex, int numberOfLocations, [Out] int[] burstStopLocations, out int actualNumberOfLocations);
 
 		[DllImport(NativeDllName32, EntryPoint = "evreTro_GetError", CallingConvention = CallingConvention.StdCall)]
 		static extern int GetError_32(out int errorCode, int errorDescriptionBufferSize, StringBuilder errorDescription);
