@@ -638,7 +638,7 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
 					waveformFileVersion = null;
 					return errorOrSize;
 				}
-				var output = new StringBuilder((int)errorOrSize);
+				var output = new StringBuilder(errorOrSize);
 				errorOrSize = RetrieveWaveformFileVersion_64(rfsgSession, waveformName, errorOrSize, output);
 				waveformFileVersion = output.ToString();
 				return errorOrSize;
@@ -652,7 +652,7 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
 					waveformFileVersion = null;
 					return errorOrSize;
 				}
-				var output = new StringBuilder((int)errorOrSize);
+				var output = new StringBuilder(errorOrSize);
 				errorOrSize = RetrieveWaveformFileVersion_32(rfsgSession, waveformName, errorOrSize, output);
 				waveformFileVersion = output.ToString();
 				return errorOrSize;
@@ -671,7 +671,7 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
 					waveformFileVersion = null;
 					return errorOrSize;
 				}
-				var output = new StringBuilder((int)errorOrSize);
+				var output = new StringBuilder(errorOrSize);
 				errorOrSize = ReadWaveformFileVersionFromFile_64(filePath, errorOrSize, output);
 				waveformFileVersion = output.ToString();
 				return errorOrSize;
@@ -685,7 +685,7 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
 					waveformFileVersion = null;
 					return errorOrSize;
 				}
-				var output = new StringBuilder((int)errorOrSize);
+				var output = new StringBuilder(errorOrSize);
 				errorOrSize = ReadWaveformFileVersionFromFile_32(filePath, errorOrSize, output);
 				waveformFileVersion = output.ToString();
 				return errorOrSize;
@@ -791,7 +791,7 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
 				var errorOrSize = (GetError_64(out errorCode, 0, null));
 				if (errorOrSize >= 0 && errorCode != 0)
 				{
-					var output = new StringBuilder((int)errorOrSize);
+					var output = new StringBuilder(errorOrSize);
 					errorOrSize = GetError_64(out errorCode, errorOrSize, output);
 					errorDescription = output.ToString();
 				}
@@ -803,7 +803,7 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
 				var errorOrSize = (GetError_32(out errorCode, 0, null));
 				if (errorOrSize >= 0 && errorCode != 0)
 				{
-					var output = new StringBuilder((int)errorOrSize);
+					var output = new StringBuilder(errorOrSize);
 					errorOrSize = GetError_32(out errorCode, errorOrSize, output);
 					errorDescription = output.ToString();
 				}
@@ -846,7 +846,7 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
 					markerSource = null;
 					return errorOrSize;
 				}
-				var output = new StringBuilder((int)errorOrSize);
+				var output = new StringBuilder(errorOrSize);
 				errorOrSize = RetrieveWaveformRFBlankingMarkerSource_64(rfsgSession, waveformName, errorOrSize, output);
 				markerSource = output.ToString();
 				return errorOrSize;
@@ -860,7 +860,7 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
 					markerSource = null;
 					return errorOrSize;
 				}
-				var output = new StringBuilder((int)errorOrSize);
+				var output = new StringBuilder(errorOrSize);
 				errorOrSize = RetrieveWaveformRFBlankingMarkerSource_32(rfsgSession, waveformName, errorOrSize, output);
 				markerSource = output.ToString();
 				return errorOrSize;
@@ -891,7 +891,7 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
 					markerSource = null;
 					return errorOrSize;
 				}
-				var output = new StringBuilder((int)errorOrSize);
+				var output = new StringBuilder(errorOrSize);
 				errorOrSize = ReadRFBlankingMarkerSourceFromFile_64(filePath, waveformIndex, errorOrSize, output);
 				markerSource = output.ToString();
 				return errorOrSize;
@@ -905,7 +905,7 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
 					markerSource = null;
 					return errorOrSize;
 				}
-				var output = new StringBuilder((int)errorOrSize);
+				var output = new StringBuilder(errorOrSize);
 				errorOrSize = ReadRFBlankingMarkerSourceFromFile_32(filePath, waveformIndex, errorOrSize, output);
 				markerSource = output.ToString();
 				return errorOrSize;
@@ -961,7 +961,7 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
 					return errorOrSize;
 				}
 
-				var output = new StringBuilder((int)errorOrSize);
+				var output = new StringBuilder(errorOrSize);
 				RetrieveDownloadedWaveformNames_64(rfsgSession, errorOrSize, output);
 				waveformNames = output.ToString();
 				return errorOrSize;
@@ -976,7 +976,7 @@ namespace NationalInstruments.ModularInstruments.EvreTro.Internal
 					return errorOrSize;
 				}
 
-				var output = new StringBuilder((int)errorOrSize);
+				var output = new StringBuilder(errorOrSize);
 				RetrieveDownloadedWaveformNames_32(rfsgSession, errorOrSize, output);
 				waveformNames = output.ToString();
 				return errorOrSize;
